@@ -21,7 +21,7 @@ public class Utils
 	{
 		// Integer division: on a 1081-pixel-wide screen the split is at 540, and x = 540 returns
 		// false.
-		if (position.x > (Screen.width / 2)) {
+		if (position.x < (Screen.width / 2)) {
 			return true;
 		}
 		return false;
