@@ -55,6 +55,7 @@ public class ClassicBallController : MonoBehaviour
         rigidBody.isKinematic = false;
         reset();
         setSprite();
+        PlayerPrefs.SetInt(MenuHelper.KEY_NEW_CLASSIC, 1);
         updateText(currCoinsText , "" + currCoins);
         // A new banner is created on each enable, and OnDisable disposes of it.
         setupBanner();

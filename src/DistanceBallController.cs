@@ -136,6 +136,7 @@ public class DistanceBallController : MonoBehaviour
     void OnEnable()
     {   
         setSprite();
+        PlayerPrefs.SetInt(MenuHelper.KEY_NEW_DISTANCE, 1);
         
     }
 
