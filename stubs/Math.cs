@@ -86,7 +86,6 @@ namespace UnityEngine
 	/// </summary>
 	public struct Quaternion
 	{
-		public static Quaternion identity { get { return new Quaternion (); } }
 	}
 
 	public struct Color
