@@ -62,8 +62,7 @@ namespace UnityEngine
 
 		static CircleCollider2D[] Colliders ()
 		{
-			return Engine.objects.Where (o => o.activeInHierarchy)
-				.SelectMany (o => o.components.OfType<CircleCollider2D> ()).Where (c => c.enabled).ToArray ();
+			return Engine.Active<CircleCollider2D> ().Where (c => c.enabled).ToArray ();
 		}
 
 		static bool Moves (CircleCollider2D collider)
@@ -78,7 +77,7 @@ namespace UnityEngine
 		/// </summary>
 		internal static void Step (float dt)
 		{
-			foreach (Rigidbody2D body in Engine.objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components.OfType<Rigidbody2D> ()).ToArray ()) {
+			foreach (Rigidbody2D body in Engine.Active<Rigidbody2D> ()) {
 				if (!body.isKinematic) {
 					body.velocity += (gravity * body.gravityScale + body.force * (1 / body.mass)) * dt;
 					body.transform.position += (Vector3)(body.velocity * dt);
