@@ -41,8 +41,9 @@ public class Shell
 		}
 		if (words.Length == 1 && words [0] == "look")
 			return Look ();
-		if (words.Length == 1 && words [0].Contains ('.'))
-			return Press (words [0], line);
+		string pressed = words.Length == 1 && words [0].Contains ('.') ? Press (words [0]) : null;
+		if (pressed != null)
+			return pressed;
 		return line.Trim () == "" ? "" : "'" + line.Trim () + "' is not a command\n";
 	}
 
@@ -52,16 +53,17 @@ public class Shell
 	}
 
 	/// <summary>
-	/// A button: the public method without parameters of that script, on an active object.
+	/// A button: the public method without parameters of that script, on an active object. Null
+	/// when there is no such button.
 	/// </summary>
-	static string Press (string command, string line)
+	static string Press (string command)
 	{
 		string[] parts = command.Split ('.');
 		Type type = typeof(MenuHelper).Assembly.GetType (parts [0]);
 		MethodInfo method = type == null ? null : type.GetMethod (parts [1], BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes);
 		Component[] found = method == null ? new Component[0] : UnityEngine.Object.FindObjectsOfType (type, true).Cast<Component> ().ToArray ();
 		if (found.Length == 0)
-			return "'" + line.Trim () + "' is not a command\n";
+			return null;
 		Component target = found.FirstOrDefault (c => c.gameObject.activeInHierarchy);
 		if (target == null)
 			return command + " can't be pressed: " + found [0].transform.root.name + " is hidden\n";
