@@ -57,8 +57,9 @@ public class ClassicBallController : MonoBehaviour
         setSprite();
         PlayerPrefs.SetInt(MenuHelper.KEY_NEW_CLASSIC, 1);
         updateText(currCoinsText , "" + currCoins);
-        // A new banner is created on each enable, and OnDisable disposes of it.
-        setupBanner();
+        // A new banner is created on each enable unless Awake's is still live, and OnDisable
+        // disposes of it.
+        if (!adView) setupBanner();
         Debug.Log("Start");
     }
 
@@ -146,9 +147,6 @@ public class ClassicBallController : MonoBehaviour
     private void playAudio(){
             AudioSource aud = GetComponent<AudioSource> ();
             aud.Play();
-            // The second call restarts the clip with a delay given in samples, 44100 samples after
-            // this point.
-            aud.Play(44100);
     }
 
     public void updateText(Text text , string s){

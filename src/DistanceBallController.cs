@@ -103,7 +103,6 @@ public class DistanceBallController : MonoBehaviour
     private void playAudio(){
             AudioSource aud = GetComponent<AudioSource> ();
             aud.Play();
-            aud.Play(44100);
     }
 
     public void updateText(Text text , string s){
@@ -130,14 +129,14 @@ public class DistanceBallController : MonoBehaviour
         ball.transform.position = vec;
     }
     /// <summary>
-    /// Only the sprite and physics are restored here; position and timer are reset in init after
-    /// game over.
+    /// Only the sprite, physics and banner are restored here; position and timer are reset in init
+    /// after game over.
     /// </summary>
     void OnEnable()
     {   
         setSprite();
         PlayerPrefs.SetInt(MenuHelper.KEY_NEW_DISTANCE, 1);
-        
+        if (!adView) setupBanner();
     }
 
     void OnDisable()

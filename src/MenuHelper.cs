@@ -72,12 +72,12 @@ public class MenuHelper : MonoBehaviour
 	public static string KEY_TOTAL_JUMPS = "totalJumps";
 
 	/// <summary>
-	/// The distance keys hold the same strings as the classic ones, so both modes read and write
-	/// the same stored best, current and total values.
+	/// The distance best and current values are stored apart from the classic ones; the total coins
+	/// are the same for both modes.
 	/// </summary>
-	public static string KEY_DIST_HIGHCOINS = "highCoins";
+	public static string KEY_DIST_HIGHCOINS = "distHighCoins";
 
-	public static string KEY_DIST_CURRCOINS = "currCoins";//currency of the game
+	public static string KEY_DIST_CURRCOINS = "distCurrCoins";//currency of the game
 
 	public static string KEY_DIST_TOTALCOINS = "totalCoins";
 

@@ -75,7 +75,6 @@ public class PracticeBallController : MonoBehaviour
 		aud = GetComponent<AudioSource> ();
 
 		aud.Play ();
-		aud.Play (44100);
 	}
 
 }

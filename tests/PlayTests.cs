@@ -16,6 +16,7 @@ public class PlayTests : Player
 		Do ("wait 0.05");
 		Assert.True (body.velocity.y > 0);
 		Assert.True (body.velocity.x > 0);
+		Assert.DoesNotContain ("AudioSource of ball plays after", log.ToString ());
 	}
 
 	[Fact]
@@ -59,6 +60,7 @@ public class PlayTests : Player
 		Assert.True (body.velocity.x > 0 && body.velocity.y > 0);
 		Do ("tap 980 960", "wait 0.05");
 		Assert.True (body.velocity.x < 0);
+		Assert.DoesNotContain ("AudioSource of ball plays after", log.ToString ());
 		for (int i = 0; i < 4; i++)
 			Do ("tap 100 960", "wait 0.25", "tap 980 960", "wait 0.25");
 		Do ("wait 0.1");
@@ -94,10 +96,11 @@ public class PlayTests : Player
 	[Fact]
 	public void GameOverShowsTheLastRoundAndUnlockFromAHundredCoins ()
 	{
-		Launch ((MenuHelper.KEY_TOTALCOINS, 99));
+		Launch ((MenuHelper.KEY_TOTALCOINS, 99), (MenuHelper.KEY_HIGHCOINS, 5));
 		Do ("MenuHelper.playClassic", "tap 540 960", "wait 4");
 		Assert.Equal (new[] { "gameOverMenu" }, Shown ());
 		Assert.Equal ("0", scene.gameOver.currCoinsText.text);
+		Assert.Equal ("5", scene.gameOver.bestText.text);
 		Assert.Equal ("99", scene.gameOver.totCoinsText.text);
 		Assert.False (scene.gameOver.butUnlock.activeSelf);
 		Assert.True (scene.gameOver.butEarn.activeSelf);
