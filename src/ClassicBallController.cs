@@ -68,6 +68,7 @@ public class ClassicBallController : MonoBehaviour
         if (adView)
         {
             adView.Dispose();
+            adView = null;
         }
         Debug.Log("AdViewTest was destroyed!");
     }

@@ -144,6 +144,7 @@ public class DistanceBallController : MonoBehaviour
         if (adView)
         {
             adView.Dispose();
+            adView = null;
         }
         Debug.Log("AdViewTest was destroyed!");
     }

@@ -14,7 +14,6 @@ namespace AudienceNetwork
 	public class AdView
 	{
 		string placementId;
-		bool disposed;
 
 		public Action AdViewDidLoad;
 		public Action<string> AdViewDidFailWithError;
@@ -44,13 +43,12 @@ namespace AudienceNetwork
 
 		public void Dispose ()
 		{
-			disposed = true;
 			Debug.Log ("Banner " + placementId + " disposed");
 		}
 
 		public static implicit operator bool (AdView adView)
 		{
-			return adView != null && !adView.disposed;
+			return adView != null;
 		}
 	}
 
