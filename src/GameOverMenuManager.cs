@@ -88,7 +88,7 @@ public class GameOverMenuManager : MonoBehaviour
 		int best = 0;
 		int curr = 0;
 
-		switch ((currMode)) {
+		switch (currMode) {
 		case 0://classic mode
 				
 			best = PlayerPrefs.GetInt (MenuHelper.KEY_HIGHCOINS);

@@ -57,7 +57,7 @@ public class PlatformGenerator : MonoBehaviour
 			updateText (currCoinsText, string.Empty + platformNum);
 			generationPoint.transform.position = new Vector3 (generationPoint.transform.position.x, generationPoint.transform.position.y + distance, 8);
 
-			obj = (GameObject)Instantiate (platforms [prefabObjNum],
+			obj = Instantiate (platforms [prefabObjNum],
 				generationPoint.transform.position,
 				generationPoint.transform.rotation);
 
