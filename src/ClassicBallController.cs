@@ -186,8 +186,7 @@ public class ClassicBallController : MonoBehaviour
         timerText.enabled = true;
         timeLeft = 3.0f;
         currCoins = 0;
-        Vector3 vec = new Vector3();
-        vec = Vector3.zero;
+        Vector3 vec = Vector3.zero;
         // The ball is placed at y = -2 again for the next round.
         vec.y = -2;
         ball.transform.position = vec;

@@ -123,8 +123,7 @@ public class DistanceBallController : MonoBehaviour
         timerHint.SetActive(true);
         timerText.enabled = true;
         timeLeft = 3.0f;
-        Vector3 vec = new Vector3();
-        vec = Vector3.zero;
+        Vector3 vec = Vector3.zero;
         vec.y = -2;
         ball.transform.position = vec;
     }
